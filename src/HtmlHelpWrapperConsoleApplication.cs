@@ -69,22 +69,4 @@ namespace Console.HtmlHelpWrapper
             return word;
         }
     }
-
-    public class Win32Wrapper
-    {
-        [DllImport( "user32.dll" , EntryPoint = "IsWindow" )]
-        protected static extern bool IsWindow( IntPtr w );
-
-        public static bool IsValidWindowHandle( int f ) 
-        {
-            return IsWindow( new IntPtr( f ) );
-        }
-    }
-    class SimpleClean {
-        [STAThread] 
-        static void Main(string[] args) {
-            HtmlHelpWrapperConsoleApplication app = new HtmlHelpWrapperConsoleApplication();
-            app.Run(args);
-        }
-    }
 }
