@@ -70,6 +70,8 @@ namespace Console.HtmlHelpWrapper.Tests
             if (!Directory.Exists(folder))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(folder));
+                // A link left to a checkout that is gone.
+                File.Delete(folder);
                 File.CreateSymbolicLink(folder, Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../src")));
             }
 
