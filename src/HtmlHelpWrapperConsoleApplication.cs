@@ -56,17 +56,17 @@ namespace Console.HtmlHelpWrapper
                 filename += ">" + windowType;
             }
 
-            int word = HtmlHelpInterop.HtmlHelp_HelpContext( 0, filename, (uint)helpTopicId );
-            if ( word > 0 )
+            int windowHandle = HtmlHelpInterop.HtmlHelp_HelpContext( 0, filename, (uint)helpTopicId );
+            if ( windowHandle > 0 )
             {
                 // Keeps the process running until the help window closes.
-                while ( Win32Wrapper.IsValidWindowHandle( word ) )
+                while ( Win32Wrapper.IsValidWindowHandle( windowHandle ) )
                 {
                     System.Threading.Thread.Sleep( 10 );
                 }
             }
 
-            return word;
+            return windowHandle;
         }
     }
 }
